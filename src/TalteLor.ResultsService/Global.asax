@@ -1,0 +1,1 @@
+<%@ Application Inherits="TalteLor.ResultsService.WebApiApplication" Language="C#" %>
