@@ -37,8 +37,8 @@ namespace TalteLor.ResultsService.Tests
         [Fact]
         public void PostExportsResult()
         {
-            IT1000Result result = new IT1000Result() { FirstName = "Anna", LastName = "Berg", Email = "a@b.c", CourseName = "Net", ExamDate = new DateTime(2026, 12, 1, 10, 30, 0), Passed = true };
-            Assert.Equal("Anna;Berg;a@b.c;Net;2026-12-01 10:30:00;PASS;", Export(HttpMethod.Post, new ObjectContent<IT1000Result>(result, new JsonMediaTypeFormatter())));
+            IT1000Result result = new IT1000Result() { FirstName = "Anna", LastName = "Bergström", Email = "a@b.c", CourseName = "Net", ExamDate = new DateTime(2026, 12, 1, 10, 30, 0), Passed = true };
+            Assert.Equal("Anna;Bergström;a@b.c;Net;2026-12-01 10:30:00;PASS;", Export(HttpMethod.Post, new ObjectContent<IT1000Result>(result, new JsonMediaTypeFormatter())));
         }
 
         [Fact]

@@ -20,7 +20,7 @@ namespace TalteLor.ResultsService.Controllers
                 string csv = result.ToCsv();
                 Log.Debug("CSV: {0}", csv);
 
-                byte[] csvBytes = Encoding.ASCII.GetBytes(csv);
+                byte[] csvBytes = Encoding.UTF8.GetBytes(csv);
 
                 Guid guid = Guid.NewGuid();
                 Log.Debug("Creating File, {0}/{1}.csv", ConfigurationManager.AppSettings["IT1000ExportPath"], guid);
