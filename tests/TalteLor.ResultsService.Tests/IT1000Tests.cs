@@ -50,7 +50,9 @@ namespace TalteLor.ResultsService.Tests
         [Fact]
         public void PostWithoutBodyAnswers500()
         {
-            Assert.Equal(HttpStatusCode.InternalServerError, Send(HttpMethod.Post, null).StatusCode);
+            HttpResponseMessage response = Send(HttpMethod.Post, null);
+            Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
+            Assert.DoesNotContain("StackTrace", response.Content.ReadAsStringAsync().Result);
         }
 
         [Fact]
