@@ -7,7 +7,7 @@ namespace TalteLor.ResultsService
         public static void Register(HttpConfiguration config)
         {
             // Web API-Konfiguration und -Dienste
-            config.IncludeErrorDetailPolicy = System.Web.Http.IncludeErrorDetailPolicy.LocalOnly;
+            config.IncludeErrorDetailPolicy = IncludeErrorDetailPolicy.LocalOnly;
             // Web API-Routen
             config.MapHttpAttributeRoutes();
 
